@@ -49,21 +49,20 @@ public static class Scene {
 		gm.RemainingTurns = Label("RemainingTurns", gm.TopStuff, "Remaining Turns: 0");
 		gm.BasePointsText = Label("BasePointsText", gm.TopStuff, "0");
 		gm.DrawButton = Button("DrawButton", gm.TopStuff, gm.DrawCard);
-		gm.ActionIconsGroup = Hidden("ActionIconsGroup", gm.TopStuff);
+		gm.ActionIconsGroup = Add("ActionIconsGroup", gm.TopStuff);
 		gm.ActionIcons = Icons(typeof(Actions), gm.ActionIconsGroup);
 		gm.SecondaryIcons = Icons(typeof(SecondaryActions), gm.ActionIconsGroup);
 		gm.NextTurn = Button("NextTurn", gm.TopStuff, gm.NewTurn);
-		gm.SliderGroup = Hidden("SliderGroup", gm.TopStuff);
+		gm.SliderGroup = Add("SliderGroup", gm.TopStuff);
 		gm.slider = slider = Button("Slider", gm.SliderGroup, gm.UpdateSliderButton).AddComponent<Slider>();
 		gm.SliderButtonText = Label("Confirm", gm.SliderGroup, "Confirm: 0");
 		presses[gm.SliderButtonText.gameObject] = gm.SliderConfirm;
 		Button("NoValidBird", gm.SliderGroup, gm.NoValidBird);
-		gm.EndRoundGroup = Hidden("EndRoundGroup", gm.TopStuff);
+		gm.EndRoundGroup = Add("EndRoundGroup", gm.TopStuff);
 		Button("PlayerWonBonus", gm.EndRoundGroup, gm.PlayerWonBonus);
 		Button("AutomaWonBonus", gm.EndRoundGroup, gm.AutomaWonBonus);
 		Button("TiedForBonus", gm.EndRoundGroup, gm.TiedForBonus);
 		gm.NextRoundButton = Button("NextRoundButton", gm.TopStuff, gm.NewRound);
-		gm.NextRoundButton.SetActive(false);
 		Label("Text", gm.NextRoundButton, "Next Round");
 
 		gm.ScoreStuff = Add("ScoreStuff", canvas);
@@ -74,6 +73,9 @@ public static class Scene {
 		gm.FaceDownBirds = Label("FaceDownBirds", gm.ScoreStuff, "Face Down Birds: 0");
 		gm.CubeCounter = Label("CubeCounter", gm.ScoreStuff, "Cubes: 0");
 
+		foreach (GameObject later in new[] { gm.ActionIconsGroup, gm.SliderGroup, gm.EndRoundGroup, gm.NextRoundButton }) {
+			later.SetActive(false);
+		}
 		foreach (MonoBehaviour behaviour in Object.FindObjectsOfType<MonoBehaviour>()) {
 			MethodInfo start = behaviour.GetType().GetMethod("Start", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			start?.Invoke(behaviour, null);
@@ -84,12 +86,6 @@ public static class Scene {
 	static GameObject Add(string name, GameObject parent) {
 		GameObject o = new GameObject(name);
 		o.transform.parent = parent.transform;
-		return o;
-	}
-
-	static GameObject Hidden(string name, GameObject parent) {
-		GameObject o = Add(name, parent);
-		o.SetActive(false);
 		return o;
 	}
 
