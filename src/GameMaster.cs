@@ -95,6 +95,9 @@ public class GameMaster : MonoBehaviour
 	}
 
 	private void EndGame() {
+		// Zero bonuses plus UpdateRoundBonus resets the bonus label; NewRound hides the button it shows.
+		RoundBonuses = 0;
+		UpdateRoundBonus(0);
 		// Starts at -1 so GainTuckedCard brings it to 0 while refreshing its label and the score.
 		TuckedCards = -1;
 		GainTuckedCard();
