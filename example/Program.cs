@@ -126,7 +126,7 @@ public static class Scene {
 	/// Presses the shown button named by the line; "Slider N" moves the shown slider to N.
 	/// Returns false, changing nothing, when no such button is shown.
 	/// </summary>
-	public static bool Press(string line) {
+	static bool Press(string line) {
 		string[] words = line.Split(' ');
 		foreach (KeyValuePair<GameObject, int> shown in Shown(canvas, 0)) {
 			GameObject o = shown.Key;
@@ -151,7 +151,7 @@ public static class Scene {
 	/// Every shown object, indented under its parent, with its label's text, each halo's
 	/// position and the Canvas's scale.
 	/// </summary>
-	public static string Show() {
+	static string Show() {
 		StringBuilder screen = new StringBuilder();
 		foreach (KeyValuePair<GameObject, int> shown in Shown(canvas, 0)) {
 			GameObject o = shown.Key;

@@ -6,17 +6,13 @@ using System.Linq;
 namespace UnityEngine {
 	public class Object {
 		// The components of the loaded scene, in the order they were added.
-		static List<Component> sceneComponents = new List<Component>();
+		internal static List<Component> sceneComponents = new List<Component>();
 
 		/// <summary>
 		/// Stands in for loading a scene: the previous scene's objects are no longer found.
 		/// </summary>
 		public static void NewScene() {
 			sceneComponents = new List<Component>();
-		}
-
-		internal static void AddToScene(Component component) {
-			sceneComponents.Add(component);
 		}
 
 		public static T FindObjectOfType<T>() where T : Object {
@@ -61,7 +57,7 @@ namespace UnityEngine {
 		public T AddComponent<T>() where T : Component, new() {
 			T component = new T { gameObject = this };
 			components.Add(component);
-			AddToScene(component);
+			sceneComponents.Add(component);
 			return component;
 		}
 
