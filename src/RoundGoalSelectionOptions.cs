@@ -24,9 +24,7 @@ public class RoundGoalSelectionOptions : MonoBehaviour
 	public static void NewGame() {
 		ready = new bool[4];
 		BasePoints = new int[4];
-		RoundGoalSelectionOptions[] o;
-		o = FindObjectsOfType<RoundGoalSelectionOptions>();
-		foreach (RoundGoalSelectionOptions option in o) {
+		foreach (RoundGoalSelectionOptions option in FindObjectsOfType<RoundGoalSelectionOptions>()) {
 			option.Halo.SetActive(false);
 		}
 	}
