@@ -42,8 +42,8 @@ public class Deck : MonoBehaviour {
 			new Card(Actions.Egg1, SecondaryActions.LoseCube),
 			new Card(Actions.Food4, SecondaryActions.Pink),
 		};
-		// Round decks shrink from 10 to 7 cards while a round's turn count drops from 9 to 6, so
-		// one card per round is never drawn.
+		// Round decks shrink from 10 to 7 cards while a round's draws drop from 8 to 5, so two
+		// cards per round are never drawn.
 		Round[1] = new List<Card>() {
 			new Card(Actions.Play, SecondaryActions.GainCube),
 			new Card(Actions.Egg2, SecondaryActions.LoseCube),
